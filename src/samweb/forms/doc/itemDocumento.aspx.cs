@@ -518,6 +518,81 @@ namespace samm_web
             inf_documento.a_str_textoHtml = web.f_str_controlToHtmlPlano(f_tbl_Informacion());
         }
 
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (!IsPostBack)
+            {
+                s_cargarPagina(false);
+                s_actualizarValoresGrilla();
+            }
+        }
+
+        protected void bti_agregarItem_Click(object sender, ImageClickEventArgs e)
+        {
+            s_seleccionaCatalogo();
+        }
+
+        protected void bti_actualizarGrilla_Click(object sender, ImageClickEventArgs e)
+        {
+            s_cargarPagina(true);
+            s_actualizarValoresGrilla();
+        }
+
+        protected void drp_tipoCatalogo_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            foreach (buscador l_bus_catalogo in new buscador[] { bus_catalogo, bus_catalogo_actividad, bus_catalogo_equipo, bus_catalogo_otro, bus_catalogo_producto, bus_catalogo_repuesto })
+            {
+                l_bus_catalogo.Visible = l_bus_catalogo.ID == ("bus_catalogo_" + drp_tipoCatalogo.SelectedValue).TrimEnd('_');
+            }
+        }
+
+        private void s_cargarPagina(Boolean p_bol_recargar)
+        {
+            DataTable l_dtt_items = doc_itemDocumento.f_dttdoc_itemDocumentos("active=1 and id_documento=" + a_int_idDocumento, "id", "id,id_catalogo,codigoInventario,itemDocumento,id_bodega,cantidadPlaneado,valorUnitarioPlaneado,porcdto,porciva,valorTotal", web.f_str_empresaActual("doc_itemDocumento"));
+            l_dtt_items.Columns.Add("existencia", typeof(Double));
+            foreach (DataRow l_drw_item in l_dtt_items.Rows)
+            {
+                foreach (DataRow l_drw_inventario in a_dtt_inventarioCatalogo.Select("id_catalogo=" + l_drw_item["id_catalogo"] + " and id_bodega=" + l_drw_item["id_bodega"]))
+                {
+                    l_drw_item["existencia"] = l_drw_inventario["existencia"];
+                }
+            }
+            grd_items.DataSource = l_dtt_items;
+            grd_items.DataBind();
+
+            if (!p_bol_recargar)
+            {
+                s_cargarControlInformacion();
+                s_equipoEnContrato(new equ_equipo(a_obj_documento.a_int_id_equipo, web.f_int_usuarioActual()));
+                s_habilitarAgregarItems(Convert.ToBoolean(samm_logica.Documento.f_dbl_DocHabilitados(a_int_idDocumento, web.f_str_licencia(true), web.f_str_empresaActual("doc_documento"), web.f_int_usuarioActual())));
+            }
+        }
+
+        private void s_actualizarValoresGrilla()
+        {
+            DataTable l_dtt_total = doc_itemDocumento.f_dttdoc_itemDocumentos("active=1 and id_documento=" + a_int_idDocumento, "", "ifnull(sum(valorTotal), 0) as total", web.f_str_empresaActual("doc_itemDocumento"));
+            lbl_total.Text = Convert.ToDouble(l_dtt_total.Rows[0]["total"]).ToString("N2");
+        }
+
+        private Int32 f_int_itemSuperior()
+        {
+            return grd_items.SelectedIndex >= 0 ? Convert.ToInt32(grd_items.SelectedDataKey.Value) : 0;
+        }
+
+        private Boolean bln_cargarHistorico(String p_str_idsCatalogo)
+        {
+            String l_str_consultados = Convert.ToString(ViewState["historico"]);
+            if (l_str_consultados.Contains("|" + p_str_idsCatalogo + "|"))
+            {
+                return false;
+            }
+            ViewState["historico"] = l_str_consultados + "|" + p_str_idsCatalogo + "|";
+            DataTable l_dtt_historico = doc_itemDocumento.f_dttdoc_itemDocumentos("active=1 and id_catalogo in (" + p_str_idsCatalogo + ") and id_documento<>" + a_int_idDocumento, "id_documento", "id_documento,codigoInventario,itemDocumento,cantidadPlaneado,valorTotal", web.f_str_empresaActual("doc_itemDocumento"));
+            grd_historico.DataSource = l_dtt_historico;
+            grd_historico.DataBind();
+            return l_dtt_historico.Rows.Count > 0;
+        }
+
 
 
     }
