@@ -98,11 +98,15 @@ namespace tests
         }
 
         [Test]
-        public void ordenDeCompra_toma_descuento_de_la_lista_del_proveedor()
+        public void ordenDeCompra_toma_descuento_del_proveedor_y_el_item_superior_elegido()
         {
-            f_str_enviar(5, f_str_abrir(5), "bus_catalogo=7" + AGREGAR);
+            String l_str_html = f_str_enviar(5, f_str_abrir(5), "bus_catalogo=7" + AGREGAR);
             Assert.AreEqual(10, f_arr_items(5, 7)[0]["porcdto"]);
             Assert.AreEqual("Correa del proveedor", f_arr_items(5, 7)[0]["itemDocumento"]);
+
+            l_str_html = f_str_enviar(5, l_str_html, "__EVENTTARGET=grd_items&__EVENTARGUMENT=Select$0");
+            f_str_enviar(5, l_str_html, "bus_catalogo=7" + AGREGAR);
+            Assert.AreEqual(f_arr_items(5, 7)[0]["id"], f_arr_items(5, 7)[1]["id_itemDocumento_superior"]);
         }
 
         [Test]
