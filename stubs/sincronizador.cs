@@ -1,6 +1,6 @@
-// Stand-in for the outside synchronization service, which is not part of this code: it takes the posted item ids
-// (comma-separated) on http://127.0.0.1:9100/, answers "" when every one is a positive whole number and prints each,
-// else answers the text that names the bad id.
+// Reemplazo del servicio externo de sincronización, que no es parte de este código: recibe los ids de ítems
+// enviados (separados por comas) en http://127.0.0.1:9100/, responde "" cuando todos son enteros positivos e imprime
+// cada uno, y si no responde el texto que nombra el id inválido.
 using System;
 using System.IO;
 using System.Net;
