@@ -9,13 +9,14 @@ insert into cat_catalogo (id, codigoInventario, catalogo, id_subtipoCatalogo, pr
     (5, 'R-001', 'Rodamiento', 2, 0, 0),
     (6, 'P-002', 'Aceite 20W50', 4, 100, 1),
     (7, 'P-003', 'Correa', 4, 0, 0),
-    (8, 'O-001', 'Transporte', 5, 0, 0);
+    (8, 'O-001', 'Transporte', 5, 0, 0),
+    (9, 'R-002', 'Sello', 2, 0, 0);
 insert into cat_catalogo_actividad (id_catalogo, duracionEstimada) values (2, 2.5), (3, 0), (4, 1);
 insert into gen_bodega_usuario (id_bodega, id_usuario) values (3, 1);
 insert into cat_catalogo_bodega (id_catalogo, id_bodega, existencia) values (1, 3, 12);
-insert into cat_listaPrecio values (1, 'Proveedor en pesos', 1, 1);
-insert into cat_catalogo_listaPrecio (id_catalogo, id_listaPrecio, porcDto, catalogo_listaPrecio) values (7, 1, 10, 'Correa del proveedor');
-insert into ter_tercero_listaprecio (id_tercero, id_listaprecio) values (1, 1);
+insert into cat_listaPrecio values (1, 'Proveedor en pesos', 1, 1), (2, 'Proveedor: repuestos', 1, 1);
+insert into cat_catalogo_listaPrecio (id_catalogo, id_listaPrecio, porcDto, catalogo_listaPrecio) values (7, 1, 10, 'Correa del proveedor'), (9, 2, 2.5, 'Sello del proveedor');
+insert into ter_tercero_listaprecio (id_tercero, id_listaprecio) values (1, 1), (1, 2);
 insert into doc_subtipoDocumento values (1, 'Orden de trabajo correctiva', 1, 0), (2, 'Factura de venta', 9, 0), (3, 'Orden de compra', 7, 1);
 insert into equ_equipo values (1, 'Compresor'), (2, 'Bomba'), (3, 'Caldera');
 insert into con_contrato_equipo (id_equipo, fechaInicio, fechaFin) values

@@ -107,6 +107,9 @@ namespace tests
             l_str_html = f_str_enviar(5, l_str_html, "__EVENTTARGET=grd_items&__EVENTARGUMENT=Select$0");
             f_str_enviar(5, l_str_html, "bus_catalogo=7" + AGREGAR);
             Assert.AreEqual(f_arr_items(5, 7)[0]["id"], f_arr_items(5, 7)[1]["id_itemDocumento_superior"]);
+
+            f_str_enviar(5, f_str_abrir(5), "bus_catalogo=9" + AGREGAR);
+            Assert.AreEqual(2.5, f_arr_items(5, 9)[0]["porcdto"]);
         }
 
         [Test]

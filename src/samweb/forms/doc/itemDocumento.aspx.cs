@@ -103,7 +103,7 @@ namespace samm_web
                                                                 cat_listaPrecio l_obj_listaPrecio = new cat_listaPrecio(Convert.ToInt32(l_str_listaPreciosProveedor), Convert.ToInt32("01"));
                                                                 if (l_obj_listaPrecio.a_int_id_moneda == l_obj_docu.a_int_id_moneda && l_obj_listaPrecio.a_bol_paraCompra)
                                                                 {
-                                                                    DataTable l_dtt_catalogo_listaPrecioProveedor = cat_catalogo_listaPrecio.f_dttcat_catalogo_listaPrecios("active=1 and id_listaprecio=" + l_obj_listaPrecio.a_int_id + " and id_catalogo =" + l_obj_documentoItem.a_int_id_catalogo, "", "id,porcDto,catalogo_listaPrecio", "01");
+                                                                    DataTable l_dtt_catalogo_listaPrecioProveedor = cat_catalogo_listaPrecio.f_dttcat_catalogo_listaPrecios("active=1 and id_listaprecio=" + l_obj_listaPrecio.a_int_id + " and id_catalogo =" + l_obj_documentoItem.a_int_id_catalogo, "", "id,porcDto,catalogo_listaPrecio", web.f_str_empresaActual());
                                                                     foreach (DataRow l_porcenDto in l_dtt_catalogo_listaPrecioProveedor.Rows)
                                                                     {
                                                                         if (!Convert.IsDBNull(l_porcenDto["porcDto"]) && Convert.ToDouble(l_porcenDto["porcDto"]) > 0)
@@ -116,7 +116,7 @@ namespace samm_web
                                                                 }
                                                             }
 
-                                                            if (l_str_porcenDtoCatalogo != "")
+                                                            if (l_str_porcenDtoCatalogo != "0")
                                                             {
                                                                 break;
                                                             }
@@ -223,7 +223,7 @@ namespace samm_web
                                                         cat_listaPrecio l_obj_listaPrecio = new cat_listaPrecio(Convert.ToInt32(l_str_listaPreciosProveedor), Convert.ToInt32("01"));
                                                         if (l_obj_listaPrecio.a_int_id_moneda == l_obj_docu.a_int_id_moneda && l_obj_listaPrecio.a_bol_paraCompra)
                                                         {
-                                                            DataTable l_dtt_catalogo_listaPrecioProveedor = cat_catalogo_listaPrecio.f_dttcat_catalogo_listaPrecios("active=1 and id_listaprecio=" + l_obj_listaPrecio.a_int_id + " and id_catalogo =" + l_obj_documentoItem.a_int_id_catalogo, "", "id,porcDto,catalogo_listaPrecio", "01");
+                                                            DataTable l_dtt_catalogo_listaPrecioProveedor = cat_catalogo_listaPrecio.f_dttcat_catalogo_listaPrecios("active=1 and id_listaprecio=" + l_obj_listaPrecio.a_int_id + " and id_catalogo =" + l_obj_documentoItem.a_int_id_catalogo, "", "id,porcDto,catalogo_listaPrecio", web.f_str_empresaActual());
                                                             foreach (DataRow l_porcenDto in l_dtt_catalogo_listaPrecioProveedor.Rows)
                                                             {
                                                                 if (!Convert.IsDBNull(l_porcenDto["porcDto"]) && Convert.ToDouble(l_porcenDto["porcDto"]) > 0)
@@ -236,7 +236,7 @@ namespace samm_web
                                                         }
                                                     }
 
-                                                    if (l_str_porcenDtoCatalogo != "")
+                                                    if (l_str_porcenDtoCatalogo != "0")
                                                     {
                                                         break;
                                                     }
@@ -331,7 +331,6 @@ namespace samm_web
                                             {
 
                                                 String l_str_catalogoXListaPreciosProveedor = samm_logica.Miscelanea.f_str_campoToComas(ter_tercero_listaprecio.f_dttter_tercero_listaprecios("active=1 and id_tercero in (" + l_obj_docu.a_int_id_tercero_proveedor + ") and cat_listaPrecio_id_moneda = " + l_obj_docu.a_int_id_moneda, "", "", ""), "id_listaprecio", ",");
-                                                l_obj_documentoItem.a_str_itemDocumento += l_str_catalogoXListaPreciosProveedor;
 
                                                 if (!String.IsNullOrEmpty(l_str_catalogoXListaPreciosProveedor))
                                                 {
@@ -342,7 +341,7 @@ namespace samm_web
                                                             cat_listaPrecio l_obj_listaPrecio = new cat_listaPrecio(Convert.ToInt32(l_str_listaPreciosProveedor), Convert.ToInt32("01"));
                                                             if (l_obj_listaPrecio.a_int_id_moneda == l_obj_docu.a_int_id_moneda && l_obj_listaPrecio.a_bol_paraCompra)
                                                             {
-                                                                DataTable l_dtt_catalogo_listaPrecioProveedor = cat_catalogo_listaPrecio.f_dttcat_catalogo_listaPrecios("active=1 and id_listaprecio=" + l_obj_listaPrecio.a_int_id + " and id_catalogo =" + l_obj_documentoItem.a_int_id_catalogo, "", "id,porcDto,catalogo_listaPrecio", "01");
+                                                                DataTable l_dtt_catalogo_listaPrecioProveedor = cat_catalogo_listaPrecio.f_dttcat_catalogo_listaPrecios("active=1 and id_listaprecio=" + l_obj_listaPrecio.a_int_id + " and id_catalogo =" + l_obj_documentoItem.a_int_id_catalogo, "", "id,porcDto,catalogo_listaPrecio", web.f_str_empresaActual());
                                                                 foreach (DataRow l_porcenDto in l_dtt_catalogo_listaPrecioProveedor.Rows)
                                                                 {
                                                                     if (!Convert.IsDBNull(l_porcenDto["porcDto"]) && Convert.ToDouble(l_porcenDto["porcDto"]) > 0)
@@ -355,7 +354,7 @@ namespace samm_web
                                                             }
                                                         }
 
-                                                        if (l_str_porcenDtoCatalogo != "")
+                                                        if (l_str_porcenDtoCatalogo != "0")
                                                         {
                                                             break;
                                                         }
@@ -366,7 +365,7 @@ namespace samm_web
                                             }
                                             //Finalización codigo descuento por tercero
 
-                                            l_obj_documentoItem.a_dbl_porcdto = Convert.ToInt32(l_str_porcenDtoCatalogo);
+                                            l_obj_documentoItem.a_dbl_porcdto = Convert.ToDouble(l_str_porcenDtoCatalogo);
 
                                             if (l_str_catalogo_listaPrecio != "")
                                                 l_obj_documentoItem.a_str_itemDocumento = l_str_catalogo_listaPrecio;
