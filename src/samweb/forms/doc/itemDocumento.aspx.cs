@@ -100,7 +100,7 @@ namespace samm_web
                                                         {
                                                             if (samm_logica.Miscelanea.EsNumero(l_str_listaPreciosProveedor))
                                                             {
-                                                                cat_listaPrecio l_obj_listaPrecio = new cat_listaPrecio(Convert.ToInt32(l_str_listaPreciosProveedor), Convert.ToInt32("01"));
+                                                                cat_listaPrecio l_obj_listaPrecio = new cat_listaPrecio(Convert.ToInt32(l_str_listaPreciosProveedor), 1);
                                                                 if (l_obj_listaPrecio.a_int_id_moneda == l_obj_docu.a_int_id_moneda && l_obj_listaPrecio.a_bol_paraCompra)
                                                                 {
                                                                     DataTable l_dtt_catalogo_listaPrecioProveedor = cat_catalogo_listaPrecio.f_dttcat_catalogo_listaPrecios("active=1 and id_listaprecio=" + l_obj_listaPrecio.a_int_id + " and id_catalogo =" + l_obj_documentoItem.a_int_id_catalogo, "", "id,porcDto,catalogo_listaPrecio", web.f_str_empresaActual());
@@ -220,7 +220,7 @@ namespace samm_web
                                                 {
                                                     if (samm_logica.Miscelanea.EsNumero(l_str_listaPreciosProveedor))
                                                     {
-                                                        cat_listaPrecio l_obj_listaPrecio = new cat_listaPrecio(Convert.ToInt32(l_str_listaPreciosProveedor), Convert.ToInt32("01"));
+                                                        cat_listaPrecio l_obj_listaPrecio = new cat_listaPrecio(Convert.ToInt32(l_str_listaPreciosProveedor), 1);
                                                         if (l_obj_listaPrecio.a_int_id_moneda == l_obj_docu.a_int_id_moneda && l_obj_listaPrecio.a_bol_paraCompra)
                                                         {
                                                             DataTable l_dtt_catalogo_listaPrecioProveedor = cat_catalogo_listaPrecio.f_dttcat_catalogo_listaPrecios("active=1 and id_listaprecio=" + l_obj_listaPrecio.a_int_id + " and id_catalogo =" + l_obj_documentoItem.a_int_id_catalogo, "", "id,porcDto,catalogo_listaPrecio", web.f_str_empresaActual());
@@ -338,7 +338,7 @@ namespace samm_web
                                                     {
                                                         if (samm_logica.Miscelanea.EsNumero(l_str_listaPreciosProveedor))
                                                         {
-                                                            cat_listaPrecio l_obj_listaPrecio = new cat_listaPrecio(Convert.ToInt32(l_str_listaPreciosProveedor), Convert.ToInt32("01"));
+                                                            cat_listaPrecio l_obj_listaPrecio = new cat_listaPrecio(Convert.ToInt32(l_str_listaPreciosProveedor), 1);
                                                             if (l_obj_listaPrecio.a_int_id_moneda == l_obj_docu.a_int_id_moneda && l_obj_listaPrecio.a_bol_paraCompra)
                                                             {
                                                                 DataTable l_dtt_catalogo_listaPrecioProveedor = cat_catalogo_listaPrecio.f_dttcat_catalogo_listaPrecios("active=1 and id_listaprecio=" + l_obj_listaPrecio.a_int_id + " and id_catalogo =" + l_obj_documentoItem.a_int_id_catalogo, "", "id,porcDto,catalogo_listaPrecio", web.f_str_empresaActual());
@@ -460,9 +460,8 @@ namespace samm_web
         {
             if (p_equipo.a_int_id > 0)
             {
-                equ_equipo l_equipo = p_equipo;
                 DataTable l_dtt_contrato = null;
-                if (Equipo.f_bln_enContrato(l_equipo, ref l_dtt_contrato))
+                if (Equipo.f_bln_enContrato(p_equipo, ref l_dtt_contrato))
                 {
                     bti_mostrarContrato.Visible = true;
                     lbl_contrato.Visible = true;
