@@ -12,7 +12,7 @@ create table cat_catalogo_listaPrecio (id integer primary key, id_catalogo integ
 create table ter_tercero_listaprecio (id integer primary key, id_tercero integer not null, id_listaprecio integer not null, active integer not null default 1);
 create table doc_subtipoDocumento (id integer primary key, subtipoDocumento text, id_tipoDocumento integer not null, valUrgente integer not null default 0);
 create table doc_documento (id integer primary key, documento text, id_subtipoDocumento integer not null, id_tercero_proveedor integer not null default 0, id_moneda integer not null default 0, id_equipo integer not null default 0, active integer not null default 1);
-create table doc_itemDocumento (id integer primary key, id_documento integer not null, id_catalogo integer not null, id_bodega integer, id_itemDocumento_superior integer, id_listaprecio integer, itemDocumento text, cantidadPlaneado real, valorUnitarioPlaneado real, porcdto real, porciva real, esUrgente integer, active integer not null default 1);
+create table doc_itemDocumento (id integer primary key, id_documento integer not null, id_catalogo integer not null, id_bodega integer, id_itemDocumento_superior integer, itemDocumento text, cantidadPlaneado real, valorUnitarioPlaneado real, porcdto real, porciva real, esUrgente integer, active integer not null default 1);
 create table equ_equipo (id integer primary key, equipo text);
 create table con_contrato_equipo (id integer primary key, id_equipo integer not null, fechaInicio text not null, fechaFin text not null, active integer not null default 1);
 

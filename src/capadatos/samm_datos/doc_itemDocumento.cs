@@ -11,7 +11,6 @@ namespace capadatos.samm_datos
         public Int32 a_int_id_catalogo;
         public Int32 a_int_id_bodega;
         public Int32 a_int_id_itemDocumento_superior;
-        public Int32 a_int_id_listaprecio;
         public String a_str_itemDocumento;
         public Double a_dbl_cantidadPlaneado;
         public Double a_dbl_valorUnitarioPlaneado;
@@ -30,7 +29,6 @@ namespace capadatos.samm_datos
             l_hst_campos["id_catalogo"] = a_int_id_catalogo;
             l_hst_campos["id_bodega"] = a_int_id_bodega;
             l_hst_campos["id_itemDocumento_superior"] = a_int_id_itemDocumento_superior;
-            l_hst_campos["id_listaprecio"] = a_int_id_listaprecio;
             l_hst_campos["itemDocumento"] = a_str_itemDocumento;
             l_hst_campos["cantidadPlaneado"] = a_dbl_cantidadPlaneado;
             l_hst_campos["valorUnitarioPlaneado"] = a_dbl_valorUnitarioPlaneado;

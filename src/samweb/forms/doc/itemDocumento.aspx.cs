@@ -84,7 +84,6 @@ namespace samm_web
                                         doc_documento l_obj_docu = new doc_documento(Convert.ToInt32(Request.RawUrl.Split(new string[] { "d=" }, StringSplitOptions.None)[1]), web.f_int_usuarioActual());
                                         doc_subtipoDocumento l_doc_subtipoDoc = new doc_subtipoDocumento(l_obj_docu.a_int_id_subtipoDocumento, web.f_int_usuarioActual());
                                         l_obj_documentoItem.a_bol_esUrgente = l_doc_subtipoDoc.a_bol_valUrgente;
-                                        DataTable l_dtt_catalogo_listaPrecio = cat_catalogo_listaPrecio.f_dttcat_catalogo_listaPrecios("id_listaPrecio = " + l_obj_documentoItem.a_int_id_listaprecio + " and id_catalogo=" + l_obj_documentoItem.a_int_id_catalogo, "", "", web.f_str_empresaActual());
                                                 
                                                 String l_str_porcenDtoCatalogo = "0";
                                                 String l_str_catalogo_listaPrecio = "";
@@ -204,7 +203,6 @@ namespace samm_web
                                         doc_subtipoDocumento l_doc_subtipoDoc = new doc_subtipoDocumento(l_obj_docu.a_int_id_subtipoDocumento, web.f_int_usuarioActual());
                                         l_obj_documentoItem.a_bol_esUrgente = l_doc_subtipoDoc.a_bol_valUrgente;
 
-                                        DataTable l_dtt_catalogo_listaPrecio = cat_catalogo_listaPrecio.f_dttcat_catalogo_listaPrecios("id_listaPrecio = " + l_obj_documentoItem.a_int_id_listaprecio + " and id_catalogo=" + l_obj_documentoItem.a_int_id_catalogo, "", "", web.f_str_empresaActual());
 
                                         String l_str_porcenDtoCatalogo = "0";
                                         String l_str_catalogo_listaPrecio = "";
@@ -322,7 +320,6 @@ namespace samm_web
                                             doc_subtipoDocumento l_doc_subtipoDoc = new doc_subtipoDocumento(l_obj_docu.a_int_id_subtipoDocumento, web.f_int_usuarioActual());
                                             l_obj_documentoItem.a_bol_esUrgente = l_doc_subtipoDoc.a_bol_valUrgente;
 
-                                            DataTable l_dtt_catalogo_listaPrecio = cat_catalogo_listaPrecio.f_dttcat_catalogo_listaPrecios("id_listaPrecio = " + l_obj_documentoItem.a_int_id_listaprecio + " and id_catalogo=" + l_obj_documentoItem.a_int_id_catalogo, "", "", web.f_str_empresaActual());
 
                                             String l_str_porcenDtoCatalogo = "0";
                                             String l_str_catalogo_listaPrecio = "";
