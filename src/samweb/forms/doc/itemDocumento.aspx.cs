@@ -103,12 +103,12 @@ namespace samm_web
                                                                 if (l_obj_listaPrecio.a_int_id_moneda == l_obj_docu.a_int_id_moneda && l_obj_listaPrecio.a_bol_paraCompra)
                                                                 {
                                                                     DataTable l_dtt_catalogo_listaPrecioProveedor = cat_catalogo_listaPrecio.f_dttcat_catalogo_listaPrecios("active=1 and id_listaprecio=" + l_obj_listaPrecio.a_int_id + " and id_catalogo =" + l_obj_documentoItem.a_int_id_catalogo, "", "id,porcDto,catalogo_listaPrecio", web.f_str_empresaActual());
-                                                                    foreach (DataRow l_porcenDto in l_dtt_catalogo_listaPrecioProveedor.Rows)
+                                                                    foreach (DataRow l_drw_catalogo_listaPrecioProveedor in l_dtt_catalogo_listaPrecioProveedor.Rows)
                                                                     {
-                                                                        if (!Convert.IsDBNull(l_porcenDto["porcDto"]) && Convert.ToDouble(l_porcenDto["porcDto"]) > 0)
+                                                                        if (!Convert.IsDBNull(l_drw_catalogo_listaPrecioProveedor["porcDto"]) && Convert.ToDouble(l_drw_catalogo_listaPrecioProveedor["porcDto"]) > 0)
                                                                         {
-                                                                            l_str_porcenDtoCatalogo = Convert.ToString(l_porcenDto["porcDto"]);
-                                                                            l_str_catalogo_listaPrecio = Convert.ToString(l_porcenDto["catalogo_listaPrecio"]);
+                                                                            l_str_porcenDtoCatalogo = Convert.ToString(l_drw_catalogo_listaPrecioProveedor["porcDto"]);
+                                                                            l_str_catalogo_listaPrecio = Convert.ToString(l_drw_catalogo_listaPrecioProveedor["catalogo_listaPrecio"]);
                                                                             break;
                                                                         }
                                                                     }
@@ -222,12 +222,12 @@ namespace samm_web
                                                         if (l_obj_listaPrecio.a_int_id_moneda == l_obj_docu.a_int_id_moneda && l_obj_listaPrecio.a_bol_paraCompra)
                                                         {
                                                             DataTable l_dtt_catalogo_listaPrecioProveedor = cat_catalogo_listaPrecio.f_dttcat_catalogo_listaPrecios("active=1 and id_listaprecio=" + l_obj_listaPrecio.a_int_id + " and id_catalogo =" + l_obj_documentoItem.a_int_id_catalogo, "", "id,porcDto,catalogo_listaPrecio", web.f_str_empresaActual());
-                                                            foreach (DataRow l_porcenDto in l_dtt_catalogo_listaPrecioProveedor.Rows)
+                                                            foreach (DataRow l_drw_catalogo_listaPrecioProveedor in l_dtt_catalogo_listaPrecioProveedor.Rows)
                                                             {
-                                                                if (!Convert.IsDBNull(l_porcenDto["porcDto"]) && Convert.ToDouble(l_porcenDto["porcDto"]) > 0)
+                                                                if (!Convert.IsDBNull(l_drw_catalogo_listaPrecioProveedor["porcDto"]) && Convert.ToDouble(l_drw_catalogo_listaPrecioProveedor["porcDto"]) > 0)
                                                                 {
-                                                                    l_str_porcenDtoCatalogo = Convert.ToString(l_porcenDto["porcDto"]);
-                                                                    l_str_catalogo_listaPrecio = Convert.ToString(l_porcenDto["catalogo_listaPrecio"]);
+                                                                    l_str_porcenDtoCatalogo = Convert.ToString(l_drw_catalogo_listaPrecioProveedor["porcDto"]);
+                                                                    l_str_catalogo_listaPrecio = Convert.ToString(l_drw_catalogo_listaPrecioProveedor["catalogo_listaPrecio"]);
                                                                     break;
                                                                 }
                                                             }
@@ -339,12 +339,12 @@ namespace samm_web
                                                             if (l_obj_listaPrecio.a_int_id_moneda == l_obj_docu.a_int_id_moneda && l_obj_listaPrecio.a_bol_paraCompra)
                                                             {
                                                                 DataTable l_dtt_catalogo_listaPrecioProveedor = cat_catalogo_listaPrecio.f_dttcat_catalogo_listaPrecios("active=1 and id_listaprecio=" + l_obj_listaPrecio.a_int_id + " and id_catalogo =" + l_obj_documentoItem.a_int_id_catalogo, "", "id,porcDto,catalogo_listaPrecio", web.f_str_empresaActual());
-                                                                foreach (DataRow l_porcenDto in l_dtt_catalogo_listaPrecioProveedor.Rows)
+                                                                foreach (DataRow l_drw_catalogo_listaPrecioProveedor in l_dtt_catalogo_listaPrecioProveedor.Rows)
                                                                 {
-                                                                    if (!Convert.IsDBNull(l_porcenDto["porcDto"]) && Convert.ToDouble(l_porcenDto["porcDto"]) > 0)
+                                                                    if (!Convert.IsDBNull(l_drw_catalogo_listaPrecioProveedor["porcDto"]) && Convert.ToDouble(l_drw_catalogo_listaPrecioProveedor["porcDto"]) > 0)
                                                                     {
-                                                                        l_str_porcenDtoCatalogo = Convert.ToString(l_porcenDto["porcDto"]);
-                                                                        l_str_catalogo_listaPrecio = Convert.ToString(l_porcenDto["catalogo_listaPrecio"]);
+                                                                        l_str_porcenDtoCatalogo = Convert.ToString(l_drw_catalogo_listaPrecioProveedor["porcDto"]);
+                                                                        l_str_catalogo_listaPrecio = Convert.ToString(l_drw_catalogo_listaPrecioProveedor["catalogo_listaPrecio"]);
                                                                         break;
                                                                     }
                                                                 }
